@@ -31,6 +31,15 @@ namespace Sage.ES.ERP.PDFScaleFactor
 			InitializeComponent();
 		}
 
+		/// <summary>
+		/// Punto de entrada principal de la aplicación.
+		/// </summary>
+		[STAThread]
+		static void Main()
+		{
+			Application.Run(new PDFScaleFactor());
+		}
+
 		private void btnBasicUser_Click(object sender, System.EventArgs e)
 		{
 			double factorx = Convert.ToDouble(textFactorX.Text);
