@@ -3,6 +3,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
+// Las ventanas de Mono no admiten hilos en paralelo: las pruebas corren de una en una.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace PDFScaleFactor.Tests
 {
 	public class StartTests
