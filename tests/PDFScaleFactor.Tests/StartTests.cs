@@ -24,7 +24,7 @@ namespace PDFScaleFactor.Tests
 		[Fact]
 		public void TheWindowOpensWithItsIcon()
 		{
-			using (Form form = CreateForm())
+			using(Form form = CreateForm())
 			{
 				Assert.Equal("PDF ScaleFactor", form.Text);
 				Assert.Equal(32, form.Icon.Width);
