@@ -42,21 +42,34 @@ namespace Sage.ES.ERP.PDFScaleFactor
 
 		private void btnBasicUser_Click(object sender, System.EventArgs e)
 		{
-			double factorx = Convert.ToDouble(textFactorX.Text);
-			double factory = Convert.ToDouble(textFactorY.Text);
-			this.WriteToRegistry(Registry.CurrentUser, @"SOFTWARE\Logic Control\Logic ERP\Reports", "PDFScaleFactorX", factorx);
-			this.WriteToRegistry(Registry.CurrentUser, @"SOFTWARE\Logic Control\Logic ERP\Reports", "PDFScaleFactorY", factory);
+			try
+			{
+				double factorx = Convert.ToDouble(textFactorX.Text);
+				double factory = Convert.ToDouble(textFactorY.Text);
+				this.WriteToRegistry(Registry.CurrentUser, @"SOFTWARE\Logic Control\Logic ERP\Reports", "PDFScaleFactorX", factorx);
+				this.WriteToRegistry(Registry.CurrentUser, @"SOFTWARE\Logic Control\Logic ERP\Reports", "PDFScaleFactorY", factory);
+			}
+			catch(Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
 		}
 
 		private void btnBasicAll_Click(object sender, System.EventArgs e)
 		{
-
-			double factorx = Convert.ToDouble(textFactorX.Text);
-			double factory = Convert.ToDouble(textFactorY.Text);
-			// .DEFAULT under HKEY_USERS is the default profile, so these values apply to all users
-			// rather than only the one running the tool.
-			this.WriteToRegistry(Registry.Users, @".DEFAULT\SOFTWARE\Logic Control\Logic ERP\Reports", "PDFScaleFactorX", factorx);
-			this.WriteToRegistry(Registry.Users, @".DEFAULT\SOFTWARE\Logic Control\Logic ERP\Reports", "PDFScaleFactorY", factory);
+			try
+			{
+				double factorx = Convert.ToDouble(textFactorX.Text);
+				double factory = Convert.ToDouble(textFactorY.Text);
+				// .DEFAULT under HKEY_USERS is the default profile, so these values apply to all users
+				// rather than only the one running the tool.
+				this.WriteToRegistry(Registry.Users, @".DEFAULT\SOFTWARE\Logic Control\Logic ERP\Reports", "PDFScaleFactorX", factorx);
+				this.WriteToRegistry(Registry.Users, @".DEFAULT\SOFTWARE\Logic Control\Logic ERP\Reports", "PDFScaleFactorY", factory);
+			}
+			catch(Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+			}
 		}
 
 		/// <summary>

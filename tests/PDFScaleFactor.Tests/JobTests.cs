@@ -96,6 +96,26 @@ namespace PDFScaleFactor.Tests
 					Find(form, "textFactorX").Text = "47,25";
 					Find(form, "textFactorY").Text = "63,5";
 					((Button)Find(form, button)).PerformClick();
+
+					// Un factor vacío no guarda nada: se avisa con un mensaje, que aquí se cierra.
+					Find(form, "textFactorX").Text = "";
+					Find(form, "textFactorY").Text = "1";
+					using(System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
+					{
+						timer.Tick += delegate
+						{
+							foreach(Form open in Application.OpenForms)
+							{
+								if(open != form)
+								{
+									open.Close();
+									return;
+								}
+							}
+						};
+						timer.Start();
+						((Button)Find(form, button)).PerformClick();
+					}
 				}
 			}
 			finally
