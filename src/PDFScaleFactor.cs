@@ -442,6 +442,7 @@ namespace Sage.ES.ERP.PDFScaleFactor
 				// culture is stored as "47.25". The value name is upper-cased, so
 				// "PDFScaleFactorX" is stored as "PDFSCALEFACTORX".
 				key1.SetValue(KeyName.ToUpper(), Value.ToString().Replace(",", "."));
+				key1.Close();
 				return true;
 			}
 			catch(Exception e) 
