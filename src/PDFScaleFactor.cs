@@ -432,17 +432,16 @@ namespace Sage.ES.ERP.PDFScaleFactor
 		{
 			try 
 			{
-				RegistryKey baseKey = baseRegistryKey;
 				// CreateSubKey opens the key if it exists or creates the whole path if not. Any
 				// failure, such as lacking rights to write the key, is shown in a message box and
 				// reported as false.
-				RegistryKey key1 = baseKey.CreateSubKey(subKey);
+				RegistryKey key = baseRegistryKey.CreateSubKey(subKey);
 				// The value is stored as a string, not a number, with any comma turned into a dot
 				// so the decimal separator is always '.'. For example, 47,25 under a comma-decimal
 				// culture is stored as "47.25". The value name is upper-cased, so
 				// "PDFScaleFactorX" is stored as "PDFSCALEFACTORX".
-				key1.SetValue(KeyName.ToUpper(), Value.ToString().Replace(",", "."));
-				key1.Close();
+				key.SetValue(KeyName.ToUpper(), Value.ToString().Replace(",", "."));
+				key.Close();
 				return true;
 			}
 			catch(Exception e) 
